@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public static class sending2ltext  {
+	/// <summary>
+	/// Not read in the shown code.
+	/// </summary>
+	public static string z = null;
+	/// <summary>
+	/// Number of extra levels unlocked; shared across scenes and mirrored to PlayerPrefs
+	/// "numoflevles".
+	/// </summary>
+	public static int numOfLevels;
+
+}
