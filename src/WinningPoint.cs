@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class WinningPoint : MonoBehaviour {
 		/// <summary>
-		/// Static, so it stays true across scene loads until the app restarts.
+		/// Kept per level, so a restarted or reloaded level starts without the win menu.
 		/// </summary>
-		public static bool GameEnd = false;
+		public bool GameEnd = false;
 		
 		public string LevelToLoad;
 		

@@ -131,6 +131,16 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void Level3WinMenuWaitsForTheFinishAfterRestart() {
+		Level(2, "Level 3");
+		Do("hit Winning Point");
+		string restarted = Do("click Restart Level", "");
+		Assert.DoesNotContain("You Have Won", restarted);
+		Assert.Contains("time 1", restarted);
+		Assert.Contains("You Have Won", Do("hit Winning Point"));
+	}
+
+	[Fact]
 	public void LockedLevelsAndReplaysKeepProgress() {
 		Assert.Contains("no button Level 2 can be clicked\nscene Levels", Levels(0) + Do("click Level 2"));
 		Level(2, "Level 1");
