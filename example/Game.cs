@@ -94,6 +94,7 @@ public static class Game {
 	}
 
 	static void Load(int index) {
+		foreach (MonoBehaviour script in All<MonoBehaviour>().ToList()) Call(script, "OnDestroy");
 		GameObject.scene.Clear();
 		buttons.Clear();
 		player = null;

@@ -13,9 +13,9 @@ public class MainMenuScript : MonoBehaviour {
 
 	
 	/// <summary>
-	/// The file is opened when the menu object is created, and it is never written or closed here.
+	/// The file is opened for appending when the menu object is created, and closed when it is destroyed.
 	/// </summary>
-	StreamWriter prefFile = new StreamWriter(preferencesFilePath);
+	StreamWriter prefFile = new StreamWriter(preferencesFilePath, true);
 	
 
 
@@ -36,6 +36,9 @@ public class MainMenuScript : MonoBehaviour {
 		ExitMenu = ExitMenu.GetComponent<Canvas>();
 		CreateNewUserMenu.enabled = false;
 		ExitMenu.enabled = false;
+		}
+	void OnDestroy(){
+		prefFile.Close();
 		}
 	public void ExitButtonPress(){
 	

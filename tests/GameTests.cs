@@ -47,7 +47,11 @@ public class GameTests {
 		Assert.DoesNotContain("canvas", no);
 		Do("click Exit", "click Yes");
 		Assert.True(Application.quit);
+		string file = Path.Combine(Saves, "runner.ucs");
+		File.WriteAllText(file, "kept");
 		Assert.Contains("scene Levels", Levels(1));
+		using (FileStream closed = new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+			Assert.Equal(4, closed.Length);
 	}
 
 	[Theory]
