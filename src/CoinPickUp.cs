@@ -9,8 +9,8 @@ public class CoinPickUp : MonoBehaviour {
 	}
 	void OnCollisionEnter2D(Collision2D coll){
 		// Matches any object whose name starts with "Coin", so "Coin (3)" copies count too.
-		string Coin = coll.gameObject.name;
-		if (Coin.Length >= 4 && Coin.Substring (0, 4) == "Coin") {
+		string objectName = coll.gameObject.name;
+		if (objectName.Length >= 4 && objectName.Substring (0, 4) == "Coin") {
 				Destroy (coll.gameObject);
 				// Adds this component's own score value, so coins can be worth different amounts.
 				Score.addpoint (score);

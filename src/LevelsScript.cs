@@ -6,11 +6,11 @@ public class LevelsScript : MonoBehaviour {
 	public Button butoon1;
 	public Button buton2;
 	public Button buton3;
-	int x;	
+	int savedNumOfLevels;	
 	
 	void Start(){
 		// Read but not used; unlocking follows sending2ltext.numOfLevels.
-		x = PlayerPrefs.GetInt ("numoflevles");
+		savedNumOfLevels = PlayerPrefs.GetInt ("numoflevles");
 		// 0 unlocks only level 1, 1 also unlocks level 2, 2 or more unlocks all three.
 		if(sending2ltext.numOfLevels == 0){
 				buton2.enabled = false;
