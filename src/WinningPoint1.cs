@@ -14,7 +14,7 @@ public class WinningPoint1 : MonoBehaviour {
 				
 				// Takes the digit at index 6 as the level number, e.g. "Level 2" gives 2, so names
 				// need that format.
-				int levelNumber = LevelToLoad[6] - 48;
+				int levelNumber = LevelToLoad[6] - '0';
 				// Unlocks only when finishing the highest unlocked level; replaying earlier levels
 				// keeps progress unchanged.
 				if(levelNumber - 2 == sending2ltext.numOfLevels){
