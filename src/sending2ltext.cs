@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class sending2ltext  {
 	/// <summary>
-	/// Not read in the shown code.
+	/// Not read anywhere.
 	/// </summary>
 	public static string z = null;
 	/// <summary>
